@@ -27,7 +27,7 @@ namespace Zenvitor.CommUtilities.Passport
     public class Passport : Form
     {
         private static Passport instance;
-        private TextBox tipsBox = new TextBox { Name = "tipsBox", Multiline = true, ReadOnly = true, Dock = DockStyle.Fill };
+        private TextBox tipsBox = new TextBox { Name = "tipsBox", Multiline = true, ReadOnly = true, TabStop = false, Dock = DockStyle.Fill };
 
         public static Passport Instance
         {

@@ -57,8 +57,10 @@ namespace Tests
             Assert.Equal(new[] { "Recording", "Paused", "Recording", "Recording+toolbar", "Idle+toolbar" }, states);
 
             states.Clear();
-            new AppRun("HotkeyEnabled", "False").Start(AppRun.NoArgs, pressHotkeys);
+            AppRun run = new AppRun("HotkeyEnabled", "False");
+            run.Start(AppRun.NoArgs, pressHotkeys);
             Assert.Equal(new[] { "Idle+toolbar" }, states.Distinct());
+            Assert.False(ShowsHotkeyError(run));
         }
     }
 }
