@@ -157,8 +157,10 @@ namespace Zenvitor.VideoDownloadCapture
                     ShowDisableMask(true);
                     Updater.Check();
                 }
-                catch
+                catch (Exception ex)
                 {
+                    log.ErrorFormat("Error in checking update, {0}.", ex.Message);
+                    MessageBox.Show(this, ex.Message, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
 
                 ShowDisableMask(false);
