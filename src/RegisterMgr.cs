@@ -430,7 +430,7 @@ namespace Zenvitor.VideoDownloadCapture
             List<string> tip1s = new List<string>() { Lang.Get("evaluate_limit1"), Lang.Get("evaluate_limit2") };
             if (App.IsIxdador)
             {
-                bool isJa = AppSettings.Language == "Japanese" ? true : false;
+                bool isJa = AppSettings.Language == "Japanese";
                 List<string> benefitsItem = new List<string>() {
                     Lang.GetComm("Benefits1"),
                     isJa ? "アップデートを利用できます。" : "Free upgrade.",
